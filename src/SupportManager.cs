@@ -148,11 +148,18 @@ public class SupportManager : MonoBehaviour
             }
             foreach (var go in list)
             {
-                // The units are only flagged here. The null entry left behind stops a second clear
-                // from flagging them again.
-                go.GetComponentInChildren<SupportAI>().TimeEnd = true;
+                // Support units are only flagged here and leave through a portal themselves; the
+                // black hole is no SupportAI, so it goes back to the pool at once.
+                var ai = go.GetComponentInChildren<SupportAI>();
+                if (ai == null)
+                {
+                    ObjectBuffer.DestroyBufferObject(go);
+                    continue;
+                }
+                ai.TimeEnd = true;
             }
-            supports[id] = null;
+            // Dropping the key lets the support be called again.
+            supports.Remove(id);
         }
     }
 
@@ -166,8 +173,7 @@ public class SupportManager : MonoBehaviour
         {
             return false;
         }
-        // ClearSupport nulls the entry but leaves the key, so an id that was called once keeps
-        // being refused here.
+        // The key stays until ClearSupport ends the support's time, so it is refused till then.
         if (supports.ContainsKey(id))
         {
             print("CD isn't over");

@@ -143,6 +143,8 @@ public class TankMoveController : MonoBehaviour
         // With cameraPreview 2 and the stick fully up, the camera aims 2 units ahead of the tank
         // along screen forward. A cameraSmoothing of 0.01 makes it settle almost at once.
         mainCameraTransform.position = Vector3.SmoothDamp(mainCameraTransform.position, changePos + initOffsetToPlayer + cursorWorldPosition * cameraPreview, ref cameraVelocity, cameraSmoothing);
+
+        HandleCursorAlignment(cursorWorldPosition);
     }
 
     /// <summary>

@@ -1,0 +1,4 @@
+public class MoneyGold
+{
+    public int item_id;
+}

@@ -1,0 +1,6 @@
+public class MoneyProp
+{
+    public int prop_id;
+    public string name;
+    public float ratio;
+}
