@@ -11,7 +11,7 @@ using UnityEngine.EventSystems;
 public static class Commands
 {
     public const float Frame = 1f / 60;
-    static int spawned;
+    public static int spawned;
 
     /// <summary>Runs one command; each but wait, key and state is followed by one frame.</summary>
     public static void Run(string line)
