@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using UnityEngine.EventSystems;
@@ -52,6 +53,12 @@ public static class Commands
                 bool boss = a[1] == "boss";
                 var go = ObjectBuffer.InstantiateObject(boss ? Scenes.Boss : Scenes.Enemy, new Vector3(Number(a[2]), 0, Number(a[3])), Quaternion.identity);
                 go.name = (boss ? "Boss" : "Enemy") + ++spawned;
+                if (!boss)
+                {
+                    // As a wave would: one a black hole swallowed comes back with its scripts off.
+                    go.GetComponent<NPC>().enabled = true;
+                    go.GetComponent<NPCAI>().enabled = true;
+                }
                 break;
             case "hit":
                 Find(a[1]).SendMessage("ApplyPlayDamage", int.Parse(a[2]));
@@ -148,6 +155,10 @@ public static class Commands
             {
                 screens.Add(t.name);
             }
+        }
+        foreach (var menu in Host.FindAll<MenuManager>())
+        {
+            screens.AddRange(new[] { menu.panelHelp, menu.panelSetting }.Where(panel => panel.activeSelf).Select(panel => panel.name));
         }
         Console.WriteLine("screens: " + string.Join(", ", screens));
         foreach (var label in Host.FindAll<UILabel>())
