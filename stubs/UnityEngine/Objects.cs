@@ -410,7 +410,7 @@ namespace UnityEngine
             set => localRotation = parentField is null ? value : Quaternion.Inverse(parentField.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 up => rotation * Vector3.up;
 
