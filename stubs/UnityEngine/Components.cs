@@ -49,8 +49,6 @@ namespace UnityEngine
     {
         Force,
         Acceleration,
-        Impulse,
-        VelocityChange,
     }
 
     /// <summary>A body of mass 1; each fixed step moves it by its velocity.</summary>
@@ -60,8 +58,8 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public bool useGravity = true;
 
-        public void AddForce(Vector3 force, ForceMode mode) =>
-            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
+        /// <summary>With a mass of 1, a force and an acceleration change the velocity alike over one fixed step.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force * Time.fixedDeltaTime;
     }
 
     /// <summary>A sphere; overlapping spheres send OnTriggerEnter and OnTriggerExit to each other's objects.</summary>
