@@ -57,13 +57,13 @@ public class Boss : MonoBehaviour
         if (UIManager.gameModeVal == 1)
         {            
             Debug.Log("sdsdsds" + NPCManager.currentWaveNum);
-            // Health is only set in game mode 1; in other modes maxHealth keeps its earlier value,
+            // Health is set in game modes 1 and 0; in other modes maxHealth keeps its earlier value,
             // which is 0 on first enable.
             maxHealth = NPCAttribute.BossBlood01[NPCManager.currentWaveNum]*1.5f;
         }
         else if(UIManager.gameModeVal==0)
         {
-          
+            maxHealth = NPCAttribute.BossBlood01[NPCManager.currentWaveNum];
         }
       
 

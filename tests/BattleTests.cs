@@ -21,6 +21,10 @@ public class BattleTests : GameTest
         Assert.Equal(1, Count("Explosion"));
         Assert.Equal(1, Count("Drop"));
         Assert.Equal(score + 100, PlayerManager.score);
+
+        UIManager.gameModeVal = 0;
+        Run("spawn boss 0 200", "hit Boss2 750");
+        Assert.Equal(25f, Host.FindAll<Transform>().Find(t => t.name == "BloodBar").localScale.x, 3);
     }
 
     [Theory]

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
         Scenes.Register();
         Commands.spawned = 0;
+        UIManager.gameModeVal = 1;
         UnityEngine.Random.InitState(1);
     }
 
