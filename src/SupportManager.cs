@@ -87,7 +87,7 @@ public class SupportManager : MonoBehaviour
             }
             var attribute = new UnitAttribute();
             attribute.InitData(supportInfo.ID, supportInfo.Blood, supportInfo.Damage, supportInfo.Speed);
-            UtilsGame.AddAI(go, (Model) supportInfo.Model);
+            UtilsGame.AddAI(go, supportInfo.Model);
             var ai = go.GetComponent<BaseAI>();
             ai.Attribute = attribute;
             aiList.Add(go);

@@ -54,12 +54,12 @@ public class TankMoveController : MonoBehaviour
         // check, so both prefabs must be assigned.
         if (joystickPrefabl)
         {
-            joystickLeftGO = Instantiate(joystickPrefabl) as GameObject;
+            joystickLeftGO = Instantiate(joystickPrefabl);
             joystickLeftGO.name = "Joystick Left";
             joystickLeft = joystickLeftGO.GetComponent<Joystick>();
 
             //大的底部背景
-            joystickLeftBG = Instantiate(joystickbgPrefabl) as GameObject;
+            joystickLeftBG = Instantiate(joystickbgPrefabl);
 
             UIManager.Joystick[0] = joystickLeftGO;
             UIManager.Joystick[1] = joystickLeftBG;
