@@ -44,7 +44,7 @@ public class GhostAI : SupportAI
                 // Random.Range with int arguments excludes the upper bound, so i always stays
                 // inside the list.
                 int i = Random.Range(0, npcs.Count);
-                Target = npcs[i].gameObject;
+                Target = npcs[i];
             }
         }
     }
