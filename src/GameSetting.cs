@@ -15,7 +15,7 @@ public class GameSetting : MonoBehaviour
     public  float countSound;
     public float countMusic;
 
-   private AudioManager soure;
+   private AudioManager audioManager;
    MusicManager musicManager;
 
     void Awake()
@@ -27,7 +27,7 @@ public class GameSetting : MonoBehaviour
     void Start()
     {
         
-        soure = FindObjectOfType<AudioManager>();
+        audioManager = FindObjectOfType<AudioManager>();
         musicManager = FindObjectOfType<MusicManager>();
 
         // With no saved value, both levels default to 1, the slider maximum in the default range.
@@ -37,7 +37,7 @@ public class GameSetting : MonoBehaviour
         slider[0].value = countSound;
         slider[1].value = countMusic;
 
-        soure.GetComponent<AudioSource>().volume = slider[1].value;
+        audioManager.GetComponent<AudioSource>().volume = slider[1].value;
         musicManager.GetComponent<AudioSource>().volume = slider[0].value;
 
     }
@@ -63,7 +63,7 @@ public class GameSetting : MonoBehaviour
     }
     public void MusicChange() {
 
-        soure.GetComponent<AudioSource>().volume = slider[1].value;
+        audioManager.GetComponent<AudioSource>().volume = slider[1].value;
         countMusic = slider[1].value;
         PlayerPrefs.SetFloat("countMusic", countMusic);
 
