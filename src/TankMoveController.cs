@@ -104,14 +104,12 @@ public class TankMoveController : MonoBehaviour
 
     private void FixedUpdate()
     {
-        var cursorWorldPosition = Vector3.zero;
-
         motor.movementDirection = joystickLeft.position.x *
             screenMovementRight +
             joystickLeft.position.y * screenMovementForward;
         // Facing and the camera preview take the stick vector before it is capped at length 1.
         motor.facingDirection = motor.movementDirection;
-        cursorWorldPosition = motor.movementDirection;
+        var cursorWorldPosition = motor.movementDirection;
         if (motor.movementDirection.sqrMagnitude > 1)
         {
             motor.movementDirection.Normalize();
