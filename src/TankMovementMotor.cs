@@ -31,14 +31,14 @@ public class TankMovementMotor : MovementMotor
         //幅度力控制
         //若我指定让他的速度达到5，则，如果现在的速度是8,那么需要让它减慢。减慢的值是3.
         //如果现在的速度是1，我的目标速度是5，那么设置的力需要增加，增加的值是4
-        var v3 = vecspeed - GetComponent<Rigidbody>().velocity;
+        var velocityChange = vecspeed - GetComponent<Rigidbody>().velocity;
         // With gravity on, the vertical error is dropped so the drive force never works against
         // falling.
         if (GetComponent<Rigidbody>().useGravity)
         {
-            v3.y = 0;
+            velocityChange.y = 0;
         }
-        GetComponent<Rigidbody>().AddForce(v3 * walkingSnappyness, ForceMode.Acceleration);
+        GetComponent<Rigidbody>().AddForce(velocityChange * walkingSnappyness, ForceMode.Acceleration);
 
         var targetDir = facingDirection;
         if (targetDir == Vector3.zero)
